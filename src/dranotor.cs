@@ -126,9 +126,8 @@ namespace IxvaVex
                     else if (xreader.Name == "VAT_RATE")
                     {
                         xreader.Read();
-                        // Only an exactly empty VAT rate becomes "0", whereas the VAT amount below
-                        // is trimmed first, so a whitespace-only rate is stored unchanged.
-                        if (xreader.Value == "")
+                        // A blank VAT rate, empty or whitespace-only, becomes "0" as the VAT amount does.
+                        if (xreader.Value.Trim() == "")
                         {
                             KDV_Oranı.Add("0");
                         }
