@@ -80,9 +80,9 @@ namespace IxvaVex
                     else if (xreader.Name == "QUANTITY")
                     {
                         xreader.Read();
-                        // A quantity of exactly "0" is dropped, which shifts every later quantity
-                        // up one row; "0.0" or "0,00" are still kept.
-                        if (xreader.Value != "0")
+                        // Only the first QUANTITY after each InvoiceLineID is kept; the one in the
+                        // line's discount entry that follows is skipped.
+                        if (Miktar.Count < İD.Count)
                         {
                             Miktar.Add(xreader.Value);
                         }

@@ -9,10 +9,10 @@ namespace IxvaVex.Tests
     {
         // Bir fatura satırı ve ardından gelen iskonto kaydı (QUANTITY 0, DISCOUNT_RATE, TOTAL).
         static string Satir(string id, string stok, string urun, string kdvOrani = "<VAT_RATE>20</VAT_RATE>",
-            string kdvTutari = "<VAT_AMOUNT>4.50</VAT_AMOUNT>")
+            string kdvTutari = "<VAT_AMOUNT>4.50</VAT_AMOUNT>", string miktar = "10")
         {
             return "<LINE><InvoiceLineID>" + id + "</InvoiceLineID><STOK_KODU>" + stok + "</STOK_KODU><URUN_ADI>" + urun +
-                "</URUN_ADI><QUANTITY>10</QUANTITY><UNITSET_CODE>ADET</UNITSET_CODE><PRICE>2.50</PRICE><TOTAL>25.00</TOTAL>" +
+                "</URUN_ADI><QUANTITY>" + miktar + "</QUANTITY><UNITSET_CODE>ADET</UNITSET_CODE><PRICE>2.50</PRICE><TOTAL>25.00</TOTAL>" +
                 kdvOrani + kdvTutari + "<VAT_BASE>22.50</VAT_BASE></LINE>" +
                 "<DISCOUNT><QUANTITY>0</QUANTITY><DISCOUNT_RATE>10.00</DISCOUNT_RATE><TOTAL>2.50</TOTAL></DISCOUNT>";
         }
@@ -50,6 +50,15 @@ namespace IxvaVex.Tests
                 Hucreler(grd.Rows[0]));
             Assert.Equal(new[] { "2", "S2", "Defter" }, Hucreler(grd.Rows[1]).Take(3));
             Assert.Equal("Firma A", grd.Rows[1].Cells[11].Value);
+        }
+
+        [Fact]
+        public void SifirMiktarliSatirKendiMiktariniAlir()
+        {
+            DataGridView grd = Grid();
+            Yukle(new dranotor(), grd, "Firma A", Satir("1", "S1", "Kalem", miktar: "0"), Satir("2", "S2", "Defter"));
+
+            Assert.Equal(new[] { "0", "10" }, grd.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[3].Value));
         }
 
         [Fact]
