@@ -52,6 +52,8 @@ namespace IxvaVex
             XmlTextReader xreader = new XmlTextReader(yol);
             // With no resolver, external entities and DTDs are not fetched while reading.
             xreader.XmlResolver = null;
+            // The file is closed when reading ends, also on a parse error.
+            using (xreader)
             while (xreader.Read())
             {
                 #region Yeni bir İD geldiğinde okuyan liste
