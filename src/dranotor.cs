@@ -29,8 +29,8 @@ namespace IxvaVex
 
         public void bsl(string yol, DataGridView grd, string stokodu, string urunadi)
         {
-            // Toggles between consecutive TOTAL elements; it is not reset between calls.
-            int xx = 0;
+            // Toggles between consecutive TOTAL elements.
+            int toplamSayaci = 0;
             #region Değişkenlerimin türünü belirttim
             // Lists are recreated on each call so rows from a previous file are not repeated.
             İD = new ArrayList();
@@ -114,14 +114,14 @@ namespace IxvaVex
                         // Only every second TOTAL element is kept: the counter skips one, stores
                         // the next and resets, so of TOTAL values 10, 2, 8, 1 only 2 and 1 are
                         // stored as discount amounts.
-                        if (xx == 1)
+                        if (toplamSayaci == 1)
                         {
                             İskonto_Tutarı.Add(xreader.Value.Replace(".", ","));
-                            xx = 0;
+                            toplamSayaci = 0;
                         }
                         else
                         {
-                            xx++;
+                            toplamSayaci++;
                         }
 
                     }
