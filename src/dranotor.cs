@@ -63,7 +63,7 @@ namespace IxvaVex
                     if (xreader.Name == "InvoiceLineID")
                     {
                         // Moves the reader to the element's text node; for an empty element the
-                        // value taken is empty, or the next element's name area value.
+                        // value taken is empty, or that of the node after it.
                         xreader.Read();
                         İD.Add(xreader.Value);
                     }
